@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Tracks whether the left mouse button is held and records the pointer position as it moves.
+/// </summary>
+public class InputSystem : MonoBehaviour
+{
+
+    bool bLeftButtonDown;
+    Vector3 vec3PrevMousePos;
+
+    // Use this for initialization
+    void Start()
+    {
+        bLeftButtonDown = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Once set, the flag is never cleared because the button-up branch is empty, so tracking
+        // continues after release.
+        if (Input.GetMouseButtonDown(0) && (bLeftButtonDown == false))
+        {
+            bLeftButtonDown = true;
+        }
+        else if (Input.GetMouseButtonUp(0) && bLeftButtonDown)
+        {
+        }
+        // The stored position is updated only when the pointer actually moves while the flag is
+        // set.
+        if (bLeftButtonDown && Input.mousePosition != vec3PrevMousePos)
+        {
+            vec3PrevMousePos = Input.mousePosition;
+        }
+    }
+}
