@@ -120,7 +120,7 @@ public class DrawManager : MonoBehaviour
         }
 
         //Set Upper or lower case button visiblity and text
-        if (CurrentCharacterIndex >= (int)TracingGameImageID.a && CurrentCharacterIndex <= (int)TracingGameImageID.z)
+        if (CurrentCharacterIndex >= (int)TracingGameImageID.TGID_A && CurrentCharacterIndex <= (int)TracingGameImageID.TGID_Z)
         {
             ChangeCaseButton.SetActive(true);
 
@@ -302,10 +302,10 @@ public class DrawManager : MonoBehaviour
     public void DisplayNextCharacter()
     {
         bool setTextForUpdatedImage = false;
-        if (CurrentCharacterIndex >= (int)TracingGameImageID.a && CurrentCharacterIndex <= (int)TracingGameImageID.z)
+        if (CurrentCharacterIndex >= (int)TracingGameImageID.TGID_A && CurrentCharacterIndex <= (int)TracingGameImageID.TGID_Z)
         {
             //Increment character
-            int nextValidIndex = Mathf.Clamp(CurrentCharacterIndex + 1, (int)TracingGameImageID.a, (int)TracingGameImageID.z);
+            int nextValidIndex = Mathf.Clamp(CurrentCharacterIndex + 1, (int)TracingGameImageID.TGID_A, (int)TracingGameImageID.TGID_Z);
             if (nextValidIndex != CurrentCharacterIndex)
             {
                 CurrentCharacterIndex = nextValidIndex;
@@ -313,10 +313,10 @@ public class DrawManager : MonoBehaviour
                 GetComponent<AudioSource>().clip = AlphabetAudios[CurrentCharacterIndex];
             }
         }
-        else if (CurrentCharacterIndex >= (int)TracingGameImageID.One && CurrentCharacterIndex <= (int)TracingGameImageID.Zero)
+        else if (CurrentCharacterIndex >= (int)TracingGameImageID.TGID_1 && CurrentCharacterIndex <= (int)TracingGameImageID.TGID_10)
         {
             //Increment character
-            int nextValidIndex = Mathf.Clamp(CurrentCharacterIndex + 1, (int)TracingGameImageID.One, (int)TracingGameImageID.Zero);
+            int nextValidIndex = Mathf.Clamp(CurrentCharacterIndex + 1, (int)TracingGameImageID.TGID_1, (int)TracingGameImageID.TGID_10);
             if (nextValidIndex != CurrentCharacterIndex)
             {
                 CurrentCharacterIndex = nextValidIndex;
@@ -364,10 +364,10 @@ public class DrawManager : MonoBehaviour
     public void DisplayPreviousCharacter()
     {
         bool setTextForUpdatedImage = false;
-        if (CurrentCharacterIndex >= (int)TracingGameImageID.a && CurrentCharacterIndex <= (int)TracingGameImageID.z)
+        if (CurrentCharacterIndex >= (int)TracingGameImageID.TGID_A && CurrentCharacterIndex <= (int)TracingGameImageID.TGID_Z)
         {
             //Decrement character
-            int nextValidIndex = Mathf.Clamp(CurrentCharacterIndex - 1, (int)TracingGameImageID.a, (int)TracingGameImageID.z);
+            int nextValidIndex = Mathf.Clamp(CurrentCharacterIndex - 1, (int)TracingGameImageID.TGID_A, (int)TracingGameImageID.TGID_Z);
             if (nextValidIndex != CurrentCharacterIndex)
             {
                 CurrentCharacterIndex = nextValidIndex;
@@ -375,10 +375,10 @@ public class DrawManager : MonoBehaviour
                 GetComponent<AudioSource>().clip = AlphabetAudios[CurrentCharacterIndex];
             }
         }
-        else if (CurrentCharacterIndex >= (int)TracingGameImageID.One && CurrentCharacterIndex <= (int)TracingGameImageID.Zero)
+        else if (CurrentCharacterIndex >= (int)TracingGameImageID.TGID_1 && CurrentCharacterIndex <= (int)TracingGameImageID.TGID_10)
         {
             //Decrement character
-            int nextValidIndex = Mathf.Clamp(CurrentCharacterIndex - 1, (int)TracingGameImageID.One, (int)TracingGameImageID.Zero);
+            int nextValidIndex = Mathf.Clamp(CurrentCharacterIndex - 1, (int)TracingGameImageID.TGID_1, (int)TracingGameImageID.TGID_10);
             if (nextValidIndex != CurrentCharacterIndex)
             {
                 CurrentCharacterIndex = nextValidIndex;
