@@ -137,7 +137,9 @@ public class Host
 	void Dump(GameObject go, int depth)
 	{
 		Vector3 p = go.transform.position;
-		string line = new string(' ', 2 * depth) + go.name + " at (" + Format(p.x) + ", " + Format(p.y) + ") scale " + Format(go.transform.localScale.x);
+		Vector2 size = ((RectTransform)go.transform).sizeDelta;
+		string line = new string(' ', 2 * depth) + go.name + " at (" + Format(p.x) + ", " + Format(p.y) + ") size " + Format(size.x) + "x" + Format(size.y)
+			+ " scale " + Format(go.transform.localScale.x);
 		Text text = go.GetComponent<Text>();
 		RawImage raw = go.GetComponent<RawImage>();
 		Image image = go.GetComponent<Image>();
@@ -149,7 +151,7 @@ public class Host
 		if (text != null)
 			line += " text \"" + text.text + "\" size " + text.fontSize;
 		if (raw != null)
-			line += " texture " + (raw.texture ? raw.texture.name + " " + raw.texture.width + "x" + raw.texture.height : "none");
+			line += " texture " + (raw.texture ? (raw.texture.name + " ").TrimStart() + raw.texture.width + "x" + raw.texture.height : "none");
 		if (image != null)
 			line += " sprite " + (image.sprite ? image.sprite.name : "none") + (image.enabled ? string.Empty : " disabled");
 		if (audio != null)

@@ -168,12 +168,10 @@ public class PaintingGameMenuScript : MonoBehaviour {
 		PaintingGameImageButtonScript ImageButtonScript = go.GetComponent<PaintingGameImageButtonScript> ();
 
 		if (ImageButtonScript != null) {
-			// This path writes the "PaintingGameImage" key, while the painting screen reads
-			// "PaintingGameImageId".
 			if (ImageButtonScript.ImageId >= PaintingGameImageID.PGID_EMPTY 
 			    && ImageButtonScript.ImageId <= PaintingGameImageID.PGID_50 ) {
 				PlayerPrefs.SetInt("ShowAd",1);
-				PlayerPrefs.SetInt ("PaintingGameImage", (int)ImageButtonScript.ImageId);
+				PlayerPrefs.SetInt ("PaintingGameImageId", (int)ImageButtonScript.ImageId);
 				PlayerPrefs.Save();
 
 				Loading.gameObject.SetActive (true);

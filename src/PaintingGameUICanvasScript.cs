@@ -248,10 +248,10 @@ public class PaintingGameUICanvasScript : MonoBehaviour {
 
 	public void OnClickedBrush14()
 	{
-		// Unlike the other brushes, this one leaves brushNo at its previous value.
 		GetComponent<PaintBrushAnimation> ().AnimateBrush (PaintBrushes [13], PaintBrushes [12], null);
 		PaintingGameDrawManager.ChangeColor (new Color(Brush14Color.r, Brush14Color.g, Brush14Color.b));
 		Star.GetComponent<Image> ().sprite = Stars [13];
+		brushNo = 13;
 
 	}
 	
