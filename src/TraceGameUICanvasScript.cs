@@ -175,9 +175,9 @@ public class TraceGameUICanvasScript : MonoBehaviour
 
     public void OnClickedBrush14()
     {
-        // The last brush has no next neighbour, so null is passed. This handler leaves brushNo at
-        // its previous value.
+        // The last brush has no next neighbour, so null is passed.
         gameObject.GetComponent<PaintBrushAnimation>().AnimateBrush(PaintBrushes[13], PaintBrushes[12], null);
         MainGameDrawManager.ChangeColor(new Color(Brush14Color.r, Brush14Color.g, Brush14Color.b));
+        brushNo = 13;
     }
 }

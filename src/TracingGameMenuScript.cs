@@ -126,8 +126,6 @@ public class TracingGameMenuScript : MonoBehaviour {
 
     public void OnPictureSelected(TracingGameImageID imgId, AudioClip AudioToPlay)
     {
-        // The id is stored under a key different from the one OnImageButtonClicked writes, so the
-        // reader of each key sees only its own path.
         PlayerPrefs.SetInt("TracingingGameImageId", (int)imgId);
         PlayerPrefs.SetInt("ShowAd", 1);
         GetComponent<AudioSource>().clip = AudioToPlay;
@@ -168,7 +166,7 @@ public class TracingGameMenuScript : MonoBehaviour {
             // Only ids 0 to 35 are accepted, which covers 36 entries: 26 letters and 10 digits.
             if ((int)TracingGameImageButtonScript.ImageId >= 0 && (int)TracingGameImageButtonScript.ImageId <= 35)
             {
-                PlayerPrefs.SetInt("TracingGameImage", (int)TracingGameImageButtonScript.ImageId);
+                PlayerPrefs.SetInt("TracingingGameImageId", (int)TracingGameImageButtonScript.ImageId);
                 PlayerPrefs.SetInt("ShowAd", 1);
                 Loading.gameObject.SetActive(true);
                 StartCoroutine(DisplayLevel("TracingGame"));
