@@ -58,7 +58,6 @@ public abstract class Play : IDisposable
 	protected void Restart()
 	{
 		Host.End();
-		Application.persistentDataPath = DataPath;
 		Host = new Host(DataPath, output);
 	}
 

@@ -84,8 +84,10 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		Vector3[] points = new Vector3[2];
+		float width;
+
+		// The host's side: the line's colour, as there is no renderer.
 		public Color startColor { get; private set; }
-		public float startWidth { get; private set; }
 
 		public int positionCount { get { return points.Length; } }
 
@@ -113,7 +115,7 @@ namespace UnityEngine
 
 		public void SetWidth(float start, float end)
 		{
-			startWidth = start;
+			width = start;
 		}
 
 		internal override void Cloned()

@@ -368,7 +368,7 @@ namespace UnityEngine
 		static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		internal static string levelToLoad;
 
-		public static int frameCount { get; private set; }
+		internal static int frameCount;
 		internal static string loadedLevel;
 		public static bool quitRequested { get; internal set; }
 
