@@ -349,7 +349,7 @@ namespace UnityEngine
 	{
 	}
 
-	// The host's side of the player: scenes, frames and input. Not Unity's API.
+	// The host's side of the player: scenes and frames (input is on Input). Not Unity's API.
 	public static class Player
 	{
 		internal class Pending
