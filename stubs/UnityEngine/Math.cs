@@ -91,16 +91,12 @@ namespace UnityEngine
 
 		public static readonly Color red = new Color(1, 0, 0);
 
-		public Color(float r, float g, float b, float a)
+		public Color(float r, float g, float b)
 		{
 			this.r = r;
 			this.g = g;
 			this.b = b;
-			this.a = a;
-		}
-
-		public Color(float r, float g, float b) : this(r, g, b, 1)
-		{
+			a = 1;
 		}
 	}
 
