@@ -18,14 +18,14 @@ public class InputSystem : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Once set, the flag is never cleared because the button-up branch is empty, so tracking
-        // continues after release.
+        // The flag is set on press and cleared on release, so tracking stops after release.
         if (Input.GetMouseButtonDown(0) && (bLeftButtonDown == false))
         {
             bLeftButtonDown = true;
         }
         else if (Input.GetMouseButtonUp(0) && bLeftButtonDown)
         {
+            bLeftButtonDown = false;
         }
         // The stored position is updated only when the pointer actually moves while the flag is
         // set.

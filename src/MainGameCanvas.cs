@@ -640,13 +640,12 @@ public class MainGameCanvas : MonoBehaviour
 		for (int nShuffle = 10; nShuffle > 0; --nShuffle)
 		{
 			// Picks a split point; the swap takes one index below it and one at or above it.
-			// Range(int,int) excludes the maximum, so with 6 cards this gives 1..3, and the last
-			// card is never chosen as nStart.
+			// Range(int,int) excludes the maximum, so with 6 cards this gives 1..3.
 			int nShuffleStart = UnityEngine.Random.Range(1,2*nTotalPairs-2);
 			// With nShuffleStart 1 this is Range(0,0), which returns 0, so the first card is still
 			// a swap candidate.
 			int nSwapIndex = UnityEngine.Random.Range(0,nShuffleStart-1);
-			int nStart = UnityEngine.Random.Range(nShuffleStart, 2*nTotalPairs-1);
+			int nStart = UnityEngine.Random.Range(nShuffleStart, 2*nTotalPairs);
 
 			// Swap.
 			SCard.ECardType swap = tempCards[nSwapIndex];
@@ -874,6 +873,7 @@ public class MainGameCanvas : MonoBehaviour
 		}
 		goCurrCard = null;
 		goPrevCard = null;
+		bChangeImage = false;
 		bShowGameOver = false;
 	}
 

@@ -129,7 +129,7 @@ public class PaintBrushAnimation : MonoBehaviour {
 	{
 		if(OldNextBrush)
 		{
-			(OldNextBrush.GetComponent<RectTransform> ()).position = new Vector3 (OldNextBrush.transform.position.x, updatedValue, this.transform.position.z);
+			(OldNextBrush.GetComponent<RectTransform> ()).position = new Vector3 (OldNextBrush.transform.position.x, updatedValue, OldNextBrush.transform.position.z);
 		}
 
 	}

@@ -155,13 +155,12 @@ public class PaintingGameDrawManager : MonoBehaviour
     }
     
     /// <summary>
-    /// Removes this picture's strokes from the screen; the stored files are left as they are.
+    /// Removes the strokes of every picture from the screen; the stored files are left as they are.
     /// </summary>
     void DestroyLineRenderersForCurrentCharacter()
     {
-    	if(CharToLineRenderersMap.ContainsKey(CurrentImage))
+    	foreach(List<GameObject> Lines in CharToLineRenderersMap.Values)
         {
-            List<GameObject> Lines = CharToLineRenderersMap[CurrentImage];
             //Destroy all the rendered lines from the screen here
             foreach(GameObject Line in Lines)
             {
@@ -327,6 +326,7 @@ public class PaintingGameDrawManager : MonoBehaviour
         Texture2D tex = new Texture2D((int)(corners2D[2].x-corners2D[1].x), (int)(corners2D[1].y-corners2D[0].y));
         tex.ReadPixels(adjustedDrawRect, 0, 0);
         byte[] rawPixelsData = tex.EncodeToPNG();
+        Destroy(tex);
 
         System.IO.FileStream file = System.IO.File.Open(Application.persistentDataPath + "/" + filename + ".png", FileMode.Create);
         BinaryWriter writer = new BinaryWriter(file);

@@ -169,7 +169,7 @@ public class PaintingGameMenuScript : MonoBehaviour {
 
 		if (ImageButtonScript != null) {
 			if (ImageButtonScript.ImageId >= PaintingGameImageID.PGID_EMPTY 
-			    && ImageButtonScript.ImageId <= PaintingGameImageID.PGID_50 ) {
+			    && ImageButtonScript.ImageId <= PaintingGameImageID.PGID_52 ) {
 				PlayerPrefs.SetInt("ShowAd",1);
 				PlayerPrefs.SetInt ("PaintingGameImageId", (int)ImageButtonScript.ImageId);
 				PlayerPrefs.Save();

@@ -25,7 +25,7 @@ class SaveLoad
     {
         try
         {
-            Stream stream = File.Open(filename, FileMode.Open, FileAccess.Read);
+            using Stream stream = File.Open(filename, FileMode.Open, FileAccess.Read);
             BinaryFormatter bFormatter = new BinaryFormatter();
             object o = bFormatter.Deserialize(stream);
             stream.Close();

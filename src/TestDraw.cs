@@ -40,8 +40,7 @@ public class TestDraw : MonoBehaviour
 		{
 			if (!wasLeftMouseButtonDown) 
 			{
-				// Each press adds the same point at (200,700,0); the flag is never cleared, so
-				// only the first press adds one.
+				// Each press adds the same point at (200,700,0); the flag is cleared on release.
 				lineRenderer.SetVertexCount(index+1);
 				lineRenderer.SetPosition(index++, new Vector3(200,700,0));
 				wasLeftMouseButtonDown = true;
@@ -51,5 +50,9 @@ public class TestDraw : MonoBehaviour
 				wasLeftMouseButtonDown = true;
 			}
 		} 
+		else if (Input.GetMouseButtonUp(0))
+		{
+			wasLeftMouseButtonDown = false;
+		}
 	}
 }

@@ -145,6 +145,11 @@ public class PaintingTests : Play
 
 		Assert.Equal("PaintingGame", Scene);
 		Assert.Equal("apple", Get<Image>("ImgMain").sprite.name);
+
+		Load("PaintingGameMenu");
+		Get<PaintingGameMenuScript>("PaintingGameMenu").OnImageButtonClicked(All(Picture)[52]);
+		Run("wait 0.6");
+		Assert.Equal(PaintingGameMenuScript.GetImageNameForImageID(PaintingGameImageID.PGID_52), Get<Image>("ImgMain").sprite.name);
 	}
 
 	[Fact]
@@ -269,7 +274,7 @@ public class PaintingTests : Play
 	}
 
 	[Fact]
-	public void NextDrawsThePicturesSavedStrokesAgain()
+	public void NextDrawsTheSavedStrokesOfThePictureNamedBeforeIt()
 	{
 		Paint(PaintingGameImageID.PGID_1);
 		Stroke(900, 500, 950, 520);
@@ -280,10 +285,14 @@ public class PaintingTests : Play
 		LineRenderer again = Lines().Single();
 		Assert.NotSame(drawn, again);
 		Assert.Equal(Points(drawn), Points(again));
+
+		Get<PaintingGameDrawManager>("PaintingGameCanvas").CurrentImage = "apple";
+		Run("click NextButton");
+		Assert.Empty(Lines());
 	}
 
 	[Fact]
-	public void TestDrawDrawsFourRedPointsAndTheFirstPressAddsAFifth()
+	public void TestDrawDrawsFourRedPointsAndEachPressAddsOne()
 	{
 		Load("PaintingGame");
 		GameObject go = new GameObject("TestDraw");
@@ -295,7 +304,8 @@ public class PaintingTests : Play
 
 		Run("down 10 10", "up 10 10", "down 20 20");
 
-		Assert.Equal(5, line.positionCount);
+		Assert.Equal(6, line.positionCount);
 		Assert.Equal(new Vector3(200, 700, 0), line.GetPosition(4));
+		Assert.Equal(new Vector3(200, 700, 0), line.GetPosition(5));
 	}
 }

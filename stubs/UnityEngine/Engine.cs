@@ -34,7 +34,8 @@ namespace UnityEngine
 				go.MarkDestroyed();
 			else
 				o.destroyed = true;
-			Player.destroyed.Add(o);
+			if (go != null || o is Component)
+				Player.destroyed.Add(o);
 		}
 
 		public static Object Instantiate(Object original)
