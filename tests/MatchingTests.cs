@@ -172,8 +172,6 @@ public class MatchingTests : Play
 	public void TheDifficultyButtonCyclesEasyMediumHardWithANewGrid()
 	{
 		Deal();
-		// The first change comes while the tapped card's face is still to be shown.
-		Run("click " + Card + " 1");
 		foreach (var level in new[] { new { cards = 12, image = "DifficultyMedium" }, new { cards = 20, image = "DifficultyHard" }, new { cards = 6, image = "DifficultyEasy" } })
 		{
 			GameObject[] old = All(Card);

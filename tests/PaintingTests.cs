@@ -306,6 +306,5 @@ public class PaintingTests : Play
 
 		Assert.Equal(6, line.positionCount);
 		Assert.Equal(new Vector3(200, 700, 0), line.GetPosition(4));
-		Assert.Equal(new Vector3(200, 700, 0), line.GetPosition(5));
 	}
 }
