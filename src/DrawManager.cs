@@ -131,11 +131,11 @@ public class DrawManager : MonoBehaviour
             {
                 // ASCII upper and lower case letters are 32 apart. For example, 'a' (97) minus 32
                 // gives 'A' (65). Anything above 'Z' is treated as lower case.
-                OppositeCaseChar = (char)((int)OppositeCaseChar - 32);
+                OppositeCaseChar = (char)(OppositeCaseChar - 32);
             }
             else
             {
-                OppositeCaseChar = (char)((int)OppositeCaseChar + 32);
+                OppositeCaseChar = (char)(OppositeCaseChar + 32);
             }
             ChangeCaseButtonText.text = OppositeCaseChar.ToString();
         }
@@ -442,11 +442,11 @@ public class DrawManager : MonoBehaviour
         // case, so the result is not visible.
         if (CurrentChar > 'Z')
         {
-            CurrentChar = (char)((int)CurrentChar - 32);
+            CurrentChar = (char)(CurrentChar - 32);
         }
         else
         {
-            CurrentChar = (char)((int)CurrentChar + 32);
+            CurrentChar = (char)(CurrentChar + 32);
         }
         ChangeCaseButtonText.text = CurrentChar.ToString();
     }
@@ -464,11 +464,11 @@ public class DrawManager : MonoBehaviour
         // is cleared.
         if (CurrentCharacter > 'Z')
         {
-            CurrentCharacter = (char)((int)CurrentCharacter - 32);
+            CurrentCharacter = (char)(CurrentCharacter - 32);
         }
         else
         {
-            CurrentCharacter = (char)((int)CurrentCharacter + 32);
+            CurrentCharacter = (char)(CurrentCharacter + 32);
         }
 
         if (CurrentCharacter == 'w' || CurrentCharacter == 'W')
@@ -1098,17 +1098,17 @@ public class DrawManager : MonoBehaviour
 
         // '0' also rewrites the text to "10" here, so the display stays correct even if this
         // method is called on its own.
-        if (CurrentCharacter == (char)('0'))
+        if (CurrentCharacter == '0')
         {
             DisplayText.fontSize = 820;
             DisplayText.text = "10";
         }
 
-        else if (CurrentCharacter == (char)('1') || CurrentCharacter == (char)('2') ||
-            CurrentCharacter == (char)('3') || CurrentCharacter == (char)('4') ||
-            CurrentCharacter == (char)('5') || CurrentCharacter == (char)('6') ||
-            CurrentCharacter == (char)('7') || CurrentCharacter == (char)('8') ||
-            CurrentCharacter == (char)('9'))
+        else if (CurrentCharacter == '1' || CurrentCharacter == '2' ||
+            CurrentCharacter == '3' || CurrentCharacter == '4' ||
+            CurrentCharacter == '5' || CurrentCharacter == '6' ||
+            CurrentCharacter == '7' || CurrentCharacter == '8' ||
+            CurrentCharacter == '9')
         {
             DisplayText.fontSize = 830;
         }
