@@ -8,8 +8,8 @@ public class PaintingGameMenuBackButtonScript : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-        float fPercentageWidth = ((float)Screen.width / 1920f);
-        float fPercentageHeight = ((float)Screen.height / 1080f);
+        float fPercentageWidth = Screen.width / 1920f;
+        float fPercentageHeight = Screen.height / 1080f;
 	}
 		
 	// Update is called once per frame

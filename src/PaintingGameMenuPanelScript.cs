@@ -221,7 +221,7 @@ public class PaintingGameMenuPanelScript : MonoBehaviour {
 					// With no saved drawing, the plain outline bundled in Resources is shown.
 					if (!ImageRenderer.texture)
 					{
-						ImageRenderer.texture = Resources.Load<Texture>("PaintingGameMenuButtonImages/" + strImageName) as Texture;
+						ImageRenderer.texture = Resources.Load<Texture>("PaintingGameMenuButtonImages/" + strImageName);
 					}
 					
 				}

@@ -163,8 +163,8 @@ public class TracingGameMenuScript : MonoBehaviour {
         TracingGameImageButtonScript TracingGameImageButtonScript = go.GetComponent<TracingGameImageButtonScript>();
         if (TracingGameImageButtonScript != null)
         {
-            // Only ids 0 to 35 are accepted, which covers 36 entries: 26 letters and 10 digits.
-            if ((int)TracingGameImageButtonScript.ImageId >= 0 && (int)TracingGameImageButtonScript.ImageId <= 35)
+            // Only ids TGID_A to TGID_10 are accepted, which covers 36 entries: 26 letters and 10 digits.
+            if (TracingGameImageButtonScript.ImageId >= TracingGameImageID.TGID_A && TracingGameImageButtonScript.ImageId <= TracingGameImageID.TGID_10)
             {
                 PlayerPrefs.SetInt("TracingingGameImageId", (int)TracingGameImageButtonScript.ImageId);
                 PlayerPrefs.SetInt("ShowAd", 1);
