@@ -64,8 +64,8 @@ public class PaintingGameDrawManager : MonoBehaviour
 		if(show) {
             // Emission drops by 0.5 each frame while the sparkle is showing, so it thins out over
             // time.
-            float x = newParticleSystem.emissionRate - .5f;
-            newParticleSystem.emissionRate = x;
+            float newRate = newParticleSystem.emissionRate - .5f;
+            newParticleSystem.emissionRate = newRate;
         }
 		// This check comes before the mouse-down handling, so a stroke ending inside the draw area
 		// gets a sparkle before it is stored below.
@@ -234,10 +234,10 @@ public class PaintingGameDrawManager : MonoBehaviour
         DrawnLinesColor = new List<List<float>>();
         
         // Strokes are loaded only if all three files exist; otherwise the picture starts empty.
-        bool file = (SaveLoad.LoadFile(Application.persistentDataPath + "/LineDataX" + CurrentImage) != null) && (SaveLoad.LoadFile(Application.persistentDataPath + "/LineDataY" + CurrentImage) != null) && (SaveLoad.LoadFile(Application.persistentDataPath + "/LineColor" + CurrentImage) != null);
+        bool areFilesToBeLoaded = (SaveLoad.LoadFile(Application.persistentDataPath + "/LineDataX" + CurrentImage) != null) && (SaveLoad.LoadFile(Application.persistentDataPath + "/LineDataY" + CurrentImage) != null) && (SaveLoad.LoadFile(Application.persistentDataPath + "/LineColor" + CurrentImage) != null);
 
 
-        if (file == true)
+        if (areFilesToBeLoaded == true)
         {
             DrawnLinesXposition = (List<List<float>>)SaveLoad.LoadFile(Application.persistentDataPath + "/LineDataX" + CurrentImage);
             DrawnLinesYposition = (List<List<float>>)SaveLoad.LoadFile(Application.persistentDataPath + "/LineDataY" + CurrentImage);
@@ -288,13 +288,13 @@ public class PaintingGameDrawManager : MonoBehaviour
         show = true;
         newParticleSystem.GetComponent<Renderer>().sortingLayerName = "Layer3";
         newParticleSystem.GetComponent<Renderer>().sortingOrder = 10;
-        StartCoroutine(WaitAndPrint(ParticleEffectTimer));
+        StartCoroutine(WaitAndKill(ParticleEffectTimer));
     }
     
     /// <summary>
     /// Ends the sparkle after waitTime seconds and removes the copy made for it.
     /// </summary>
-    private System.Collections.IEnumerator WaitAndPrint(float waitTime) {
+    private System.Collections.IEnumerator WaitAndKill(float waitTime) {
         yield return new WaitForSeconds(waitTime);
         
         show = false;
