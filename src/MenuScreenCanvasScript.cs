@@ -180,26 +180,26 @@ public class MenuScreenCanvasScript : MonoBehaviour {
 		{
 			// Menu buttons are hidden while the pane is open so they cannot start a game
 			// underneath it.
-			disablelMenuButton ();
+			disableMenuButton ();
 			GOSettingsCanvas.SetActive (true);	
 		} 
 		else 
 		{
-			enablelMenuButton ();
+			enableMenuButton ();
 			GOSettingsCanvas.SetActive (false);
 		}
 
 		IsSettingsActive = bShow;
 	}
 
-	void disablelMenuButton()
+	void disableMenuButton()
 	{		
 		foreach (Button btnMenu in MenuBtns) {
 			btnMenu.gameObject.SetActive (false);
 		}
 	}
 
-	void enablelMenuButton()
+	void enableMenuButton()
 	{		
 		foreach (Button btnMenu in MenuBtns) {
 			btnMenu.gameObject.SetActive (true);
